@@ -1,0 +1,1 @@
+public enum SocialGamingPlatformID { GOOGLE_PLAY }
