@@ -64,7 +64,7 @@ public abstract class GameTest : IDisposable
 	/// <summary>Hits a tower, lands and waits out the display delay.</summary>
 	protected string GameOver()
 	{
-		return Do("hit", "ground", "wait 2");
+		return Do("hit", "ground", "wait 4");
 	}
 
 	public void Dispose()
