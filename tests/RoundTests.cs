@@ -33,10 +33,15 @@ public class RoundTests : GameTest
 		for (int frame = 0; frame < 60 * 90; frame++)
 		{
 			Engine.Frame(Commands.FrameTime);
+			List<float> grounds = new List<float>();
 			foreach (Transform ground in Commands.Find<ScrollingGround>(s => true).transform)
 			{
-				if (ground.name == "Ground") Assert.InRange(ground.position.x, -6.5f, 13f);
+				if (ground.name == "Ground") grounds.Add(ground.position.x);
 			}
+			grounds.Sort();
+			Assert.InRange(grounds[0], -6.5f, 0f);
+			Assert.Equal(grounds[0] + 6.4f, grounds[1], 2);
+			Assert.Equal(grounds[1] + 6.4f, grounds[2], 2);
 			foreach (TowerObstacleBehaviour tower in Commands.Find<ScrollingGround>(s => true).gameObject.GetComponentsInChildren<TowerObstacleBehaviour>(false))
 			{
 				Assert.InRange(tower.transform.position.x, -6.8f, 20f);

@@ -43,11 +43,11 @@ public class ShareTests : GameTest
 		Singletone<AndroidTwitterManager>.instance.dispatch("authentication_failed");
 		Do("wait 0.1");
 		Assert.Equal(1f, Time.timeScale);
-		Assert.DoesNotContain("post", Printed);
 
-		MobileSocialPlugin.PostMessage(MobileSocialPlatformID.TWITTER, "again");
+		MobileSocialPlugin.Login(MobileSocialPlatformID.FACEBOOK | MobileSocialPlatformID.TWITTER);
 		Do("wait 0.1");
-		Assert.Contains("Twitter: post again", Printed);
+		Assert.Contains("Twitter: login", Printed);
+		Assert.DoesNotContain("post", Printed);
 	}
 
 	[Fact]
