@@ -27,7 +27,6 @@ public abstract class GameTest : IDisposable
 		}
 		Time.timeScale = 1;
 		PlayerPrefs.path = null;
-		CultureInfo.CurrentUICulture = new CultureInfo("en-US");
 		Console.SetOut(Output);
 	}
 
