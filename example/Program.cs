@@ -5,7 +5,6 @@ using UnityEngine;
 
 PlayerPrefs.path = "playerprefs.txt";
 Scene.Build();
-Engine.Frame(Commands.FrameTime);
 Console.WriteLine(Commands.ScreenLine());
 string line;
 while ((line = Console.ReadLine()) != null && Commands.Run(line))

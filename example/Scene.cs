@@ -9,7 +9,8 @@ public static class Scene
 	static int s_nextButtonSlot;
 	static GameObject[] s_digits;
 
-	/// <summary>Serves the prefabs and loads the scene: camera, GameManager and the two plugins' objects.</summary>
+	/// <summary>Serves the prefabs, loads the scene (camera, GameManager and the two plugins' objects) and
+	/// runs the first frame, where the scripts start.</summary>
 	public static void Build()
 	{
 		s_digits = new GameObject[10];
@@ -50,6 +51,7 @@ public static class Scene
 		GameObject socialGaming = new GameObject("SocialGamingPlugin");
 		socialGaming.AddComponent<SocialGamingPlugin>();
 		Engine.Load(socialGaming);
+		Engine.Frame(Commands.FrameTime);
 	}
 
 	static GameObject Level()

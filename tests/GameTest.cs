@@ -34,7 +34,6 @@ public abstract class GameTest : IDisposable
 	{
 		CultureInfo.CurrentUICulture = new CultureInfo(language);
 		Scene.Build();
-		Engine.Frame(Commands.FrameTime);
 	}
 
 	/// <summary>Runs the commands and returns the screen line after the last.</summary>
