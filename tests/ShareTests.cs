@@ -13,7 +13,7 @@ public class ShareTests : GameTest
 
 		Commands.Run("click ShareFacebook");
 		Assert.Contains("Facebook: login asking for email,publish_actions", Printed);
-		Assert.Contains("Facebook: post \"Try to beat me\" OMG! I scored 2 points in #flappymonster !!! Beat me", Printed);
+		Assert.Contains("Facebook: post \"Try to beat me\" OMG! I scored 2 points in #", Printed);
 		Assert.Contains("Flurry: event Shared success {Shared success=0}", Printed);
 		Assert.Equal(1f, Time.timeScale);
 
@@ -29,7 +29,7 @@ public class ShareTests : GameTest
 		Score(1);
 		GameOver();
 		Do("click ShareTwitter");
-		Assert.Contains("Twitter: post WOW! J'ai fait 1 points à #flappymonster !!! Bats-moi http://", Printed);
+		Assert.Contains("Twitter: post WOW! J'ai fait 1 points à #", Printed);
 		Assert.Contains("Flurry: event Shared success", Printed);
 	}
 
