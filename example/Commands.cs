@@ -27,13 +27,15 @@ public static class Commands
 				Click(Camera.main.WorldToScreenPoint(new Vector3(2.8f, 4.8f, 0f)));
 				return true;
 			case "wait":
-				for (int frames = (int)Math.Round(float.Parse(argument, CultureInfo.InvariantCulture) * 60); frames > 0; frames--) Engine.Frame(FrameTime);
+				float seconds;
+				if (!float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) Console.WriteLine("usage: wait SECONDS");
+				else for (int frames = (int)Math.Round(seconds * 60); frames > 0; frames--) Engine.Frame(FrameTime);
 				return true;
 			case "pass":
 				Monster("OnTriggerExit2D", Find<Collider2D>(c => c.CompareTag("Spacing")));
 				break;
 			case "hit":
-				Monster("OnTriggerEnter2D", argument == "fire" ? Find<Collider2D>(c => c.CompareTag("Fire")) : Find<TowerObstacleBehaviour>(t => true).collider2D);
+				Monster("OnTriggerEnter2D", argument == "fire" ? Find<Collider2D>(c => c.CompareTag("Fire")) : Find<TowerObstacleBehaviour>(t => true)?.collider2D);
 				break;
 			case "ground":
 				Monster("OnCollisionEnter2D", new Collision2D());
@@ -93,7 +95,9 @@ public static class Commands
 
 	static void Monster(string message, object argument)
 	{
-		Engine.Send(Find<MonsterBehaviour>(m => true).gameObject, message, argument);
+		MonsterBehaviour monster = Find<MonsterBehaviour>(m => true);
+		if (monster == null) Console.WriteLine("no monster in play");
+		else Engine.Send(monster.gameObject, message, argument);
 	}
 
 	/// <summary>The first active component of that type in the scene that fits.</summary>
