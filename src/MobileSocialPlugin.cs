@@ -140,7 +140,7 @@ public class MobileSocialPlugin : MonoBehaviour
 				// only that platform receives it.
 				m_postTitle = title;
 				m_postMessage = message;
-				Login( socialPlatformID );
+				Login( MobileSocialPlatformID.FACEBOOK );
 			}
 		}
 		
@@ -157,7 +157,7 @@ public class MobileSocialPlugin : MonoBehaviour
 			{
 				m_postTitle = title;
 				m_postMessage = message;
-				Login( socialPlatformID );
+				Login( MobileSocialPlatformID.TWITTER );
 			}
 		}
 	}

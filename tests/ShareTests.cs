@@ -39,6 +39,8 @@ public class ShareTests : GameTest
 		Launch();
 		MobileSocialPlugin.PostMessage(MobileSocialPlatformID.FACEBOOK | MobileSocialPlatformID.TWITTER, "hello");
 		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(1, Count("Facebook: login"));
+		Assert.Equal(1, Count("Twitter: login"));
 		Singletone<SPFacebook>.instance.dispatch("authentication_failed", new FBResult());
 		Singletone<AndroidTwitterManager>.instance.dispatch("authentication_failed");
 		Do("wait 0.1");
