@@ -38,7 +38,7 @@ public static class Commands
 				Monster("OnTriggerEnter2D", argument == "fire" ? Find<Collider2D>(c => c.CompareTag("Fire")) : Find<TowerObstacleBehaviour>(t => true)?.collider2D);
 				break;
 			case "ground":
-				Monster("OnCollisionEnter2D", new Collision2D());
+				Monster("OnCollisionEnter2D", new Collision2D { collider = Find<Collider2D>(c => c.name == "Ground") });
 				break;
 			case "background":
 			case "foreground":

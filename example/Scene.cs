@@ -83,6 +83,7 @@ public static class Scene
 		ground.m_groundPrefab = new GameObject("Ground");
 		ground.m_groundPrefab.transform.position = new Vector3(0f, -4.5f, 0f);
 		ground.m_groundPrefab.AddComponent<Rigidbody2D>();
+		ground.m_groundPrefab.AddComponent<Collider2D>();
 		ground.m_scrollingSpeed = -2f;
 		ScrollingObstacle obstacles = scrolling.AddComponent<ScrollingObstacle>();
 		obstacles.m_obstacleSpacing = 2f;

@@ -121,7 +121,7 @@ public class MonsterBehaviour : MonoBehaviour
 
 	void OnCollisionEnter2D(Collision2D collision2D)
 	{
-		if (collider2D.CompareTag("UI")) return;
+		if (collision2D.collider.CompareTag("UI")) return;
 
 		if (OnInGround != null) OnInGround();
 	}

@@ -84,6 +84,8 @@ public class GameOverTests : GameTest
 		Launch();
 		Do("click Start", "tap", "hit");
 		Assert.Equal("screen: InGameUI InGameScore=0", Do("wait 3"));
+		Engine.Send(Commands.Find<MonsterBehaviour>(m => true).gameObject, "OnCollisionEnter2D", new Collision2D { collider = Commands.Find<Collider2D>(c => c.CompareTag("UI")) });
+		Assert.Equal("screen: InGameUI InGameScore=0", Do("wait 0.1"));
 		Assert.Equal("screen: ScoreUI Score=0 HiScore=0", Do("ground", "wait 0.1"));
 
 		Do("click Retry", "tap", "ground", "hit");

@@ -72,7 +72,11 @@ namespace UnityEngine
 		public Vector2 size = new Vector2(1, 1);
 	}
 
-	public sealed class Collision2D { }
+	public sealed class Collision2D
+	{
+		/// <summary>The other collider, the one this object ran into.</summary>
+		public Collider2D collider;
+	}
 
 	public sealed class SpriteRenderer : Component
 	{
