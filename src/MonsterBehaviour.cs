@@ -309,7 +309,7 @@ public class MonsterBehaviour : MonoBehaviour
 		m_particleSystem.emissionRate = 0;
 
 		m_transform.position = new Vector3(-1.5f, -1.5f, 0f);
-		m_transform.rotation = new Quaternion();
+		m_transform.rotation = Quaternion.identity;
 		m_velocity = 0f;
 		m_currentGravityDelay = 0;
 

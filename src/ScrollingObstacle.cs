@@ -39,7 +39,7 @@ public class ScrollingObstacle : MonoBehaviour
 			m_obstacles[1].transform.parent = transform;
 			m_obstaclesHalfWidth[1] = m_obstacleWidth / 2;
 
-			Quaternion quaternion = new Quaternion();
+			Quaternion quaternion = Quaternion.identity;
 			Vector3 vector3 = new Vector3(20, 0, 0);
 			m_specialObstacles[0] = ((GameObject)Instantiate(m_specialObstaclePrefab1, vector3, quaternion)).rigidbody2D;
 			m_specialObstacles[1] = ((GameObject)Instantiate(m_specialObstaclePrefab2, vector3, quaternion)).rigidbody2D;

@@ -156,8 +156,9 @@ public class SocialGamingPlugin : MonoBehaviour {
 					if(GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED) {
 						GooglePlayManager.instance.incrementAchievement(achievementName, incrementStep);
 					} else {
+						if(m_incrementAchievementName != achievementName) m_incrementAchievementStep = 0;
 						m_incrementAchievementName = achievementName;
-						m_incrementAchievementStep = incrementStep;
+						m_incrementAchievementStep += incrementStep;
 						GooglePlayConnection.instance.connect();
 					}
 					break;

@@ -51,6 +51,8 @@ namespace UnityEngine
 	public struct Quaternion
 	{
 		public float x, y, z, w;
+
+		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
 	}
 
 	public struct Rect
