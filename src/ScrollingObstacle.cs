@@ -39,12 +39,11 @@ public class ScrollingObstacle : MonoBehaviour
 			m_obstacles[1].transform.parent = transform;
 			m_obstaclesHalfWidth[1] = m_obstacleWidth / 2;
 
-			Quaternion quaternion = Quaternion.identity;
-			Vector3 vector3 = new Vector3(20, 0, 0);
-			m_specialObstacles[0] = ((GameObject)Instantiate(m_specialObstaclePrefab1, vector3, quaternion)).rigidbody2D;
-			m_specialObstacles[1] = ((GameObject)Instantiate(m_specialObstaclePrefab2, vector3, quaternion)).rigidbody2D;
-			m_specialObstacles[2] = ((GameObject)Instantiate(m_specialObstaclePrefab3, vector3, quaternion)).rigidbody2D;
-			m_specialObstacles[3] = ((GameObject)Instantiate(m_specialObstaclePrefab4, vector3, quaternion)).rigidbody2D;
+			Vector3 offScreenPosition = new Vector3(20, 0, 0);
+			m_specialObstacles[0] = ((GameObject)Instantiate(m_specialObstaclePrefab1, offScreenPosition, Quaternion.identity)).rigidbody2D;
+			m_specialObstacles[1] = ((GameObject)Instantiate(m_specialObstaclePrefab2, offScreenPosition, Quaternion.identity)).rigidbody2D;
+			m_specialObstacles[2] = ((GameObject)Instantiate(m_specialObstaclePrefab3, offScreenPosition, Quaternion.identity)).rigidbody2D;
+			m_specialObstacles[3] = ((GameObject)Instantiate(m_specialObstaclePrefab4, offScreenPosition, Quaternion.identity)).rigidbody2D;
 			m_specialObstacles[0].transform.parent = transform;
 			m_specialObstacles[1].transform.parent = transform;
 			m_specialObstacles[2].transform.parent = transform;
@@ -81,11 +80,11 @@ public class ScrollingObstacle : MonoBehaviour
 
 			if (position.x < -(m_edgeOfScreen + m_obstaclesHalfWidth[m_firstObstacleIndex] + m_obstacleSpacing))
 			{
-				int secondObstacleIndex = m_firstObstacleIndex == 0 ? m_obstacles.Length - 1 : m_firstObstacleIndex - 1;
+				int lastObstacleIndex = m_firstObstacleIndex == 0 ? m_obstacles.Length - 1 : m_firstObstacleIndex - 1;
 
-				Vector3 secondPosition = m_obstacles[secondObstacleIndex].transform.position;
-				float addX = secondPosition.x;
-				addX += m_obstaclesHalfWidth[secondObstacleIndex];
+				Vector3 lastPosition = m_obstacles[lastObstacleIndex].transform.position;
+				float addX = lastPosition.x;
+				addX += m_obstaclesHalfWidth[lastObstacleIndex];
 				addX += m_obstacleSpacing;
 
 				if (m_firstObstacleIndex == 2)
