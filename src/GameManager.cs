@@ -273,7 +273,7 @@ public class GameManager : MonoBehaviour
             Input.GetMouseButtonDown(0) )
         {
             // convert touch from screen to world location
-            RaycastHit2D hit = Physics2D.Raycast( (Vector2)m_camera.ScreenToWorldPoint( Input.mousePosition ) , Vector2.zero );
+            RaycastHit2D hit = Physics2D.Raycast( m_camera.ScreenToWorldPoint( Input.mousePosition ) , Vector2.zero );
             // A zero direction makes the raycast test only the point under the tap. Colliders
             // tagged "UI" receive the tap, and anything else counts as gameplay input.
             if( hit.collider != null && hit.collider.tag.CompareTo( "UI" ) == 0 )

@@ -268,10 +268,8 @@ public class MobileSocialPlugin : MonoBehaviour
 	{
 		// Both platforms log the same event with value "0", so the analytics cannot tell Facebook
 		// and Twitter shares apart.
-		string flurryParamSavedMediumRating = 0.ToString();
-
 		Dictionary<string, string> flurryParams = new Dictionary<string, string>();
-        flurryParams.Add( "Shared success" , flurryParamSavedMediumRating );
+        flurryParams.Add( "Shared success" , "0" );
 		FlurryAgent.Instance.LogEvent( "Shared success" , flurryParams );
 	}
 
@@ -341,10 +339,8 @@ public class MobileSocialPlugin : MonoBehaviour
 	
 	private void OnTwitterPostSuccessful()
 	{
-		string flurryParamSavedMediumRating = 0.ToString();
-		
 		Dictionary<string, string> flurryParams = new Dictionary<string, string>();
-        flurryParams.Add( "Shared success" , flurryParamSavedMediumRating );
+        flurryParams.Add( "Shared success" , "0" );
 		FlurryAgent.Instance.LogEvent( "Shared success" , flurryParams );
 	}
 	
